@@ -121,6 +121,9 @@ namespace TallaRex
 			textCombo.rectTransform.localPosition = new Vector3(-15f * _DR, -5 * _DR, 0f);
 			menuCredit.transform.GetChild(1).transform.localPosition = new Vector3(0f * _DR, -150f * _DR, 0f);
 			menuSetting.transform.GetChild(1).transform.localPosition = new Vector3(0f * _DR, -80f * _DR, 0f);
+
+			// request the banner ad
+			RequestBanner();
 		}
 
 		// function setCombo
