@@ -116,6 +116,7 @@ public class Host {
 			m.introArrow, m.textPoint.gameObject, m.textWindLeft.gameObject, m.imageCombo.gameObject, m.buttonThrow.gameObject, m.buttonPause.gameObject };
 		Transform target = cam.targetPlayer.transform;
 		return "= scene 1 | " + m.gameState + " | " + m.textPoint.text + " | wind " + wind.text
+			+ " | menu wind " + (menu.textLeft.enabled ? "<img> " + menu.textLeft.text : menu.textRight.text + " <img>")
 			+ " | combo \"" + m.textCombo.text + "\" sprite " + (m.imageCombo.sprite?.name ?? "none")
 			+ " | shown: " + string.Join(" ", shown.Where(g => g.activeInHierarchy).Select(g => g.name))
 			+ " | " + m.buttonPlay.transform.GetChild(2).GetComponent<Text>().text + " | volume " + AudioListener.volume

@@ -102,6 +102,9 @@ public class GameTests {
 	public void Job07_TheMenuCanvasShowsTheWindWithItsArrowImage() {
 		var h = new Host();
 		h.run("tap");
+		h.run("text -40");
+		Assert.True(h.menu.textRight.enabled && h.menu.imageRight.enabled && !h.menu.imageLeft.enabled);
+		Assert.Equal("2   ", h.menu.textRight.text);
 		h.run("text 150");
 		Assert.True(h.menu.textLeft.enabled && h.menu.imageLeft.enabled);
 		Assert.False(h.menu.textRight.enabled || h.menu.imageRight.enabled);
