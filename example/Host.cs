@@ -36,8 +36,14 @@ public class Host {
 		Console.WriteLine(host.status());
 		string line;
 		while (!host.quit && (line = Console.ReadLine()) != null) {
-			if (line.Trim().Length > 0) {
+			if (line.Trim().Length == 0) {
+				continue;
+			}
+			try {
 				Console.WriteLine(host.run(line));
+			}
+			catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) {
+				Console.WriteLine("bad command: " + line);
 			}
 		}
 	}
@@ -45,7 +51,7 @@ public class Host {
 	// function run: does what the command says, runs its frames, and tells what the screen shows
 	public string run(string line) {
 		string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		float seconds() => float.Parse(w[^1], CultureInfo.InvariantCulture);
+		float number() => float.Parse(w[^1], CultureInfo.InvariantCulture);
 		if (w[0] != "wait" && (w[0] == "tap" || w[0] == "level") != (Application.loadedLevel == 0)) {
 			return "no " + w[0] + " in scene " + Application.loadedLevel;
 		}
@@ -58,16 +64,17 @@ public class Host {
 		case "back": manager.buttonBackClicked(); break;
 		case "pause": manager.buttonPauseClicked(); break;
 		case "throw": manager.buttonThrowClicked(); break;
-		case "volume": canvas.setVolume(seconds()); break;
+		case "volume": canvas.setVolume(number()); break;
 		case "key": Input.PressKey(Enum.Parse<KeyCode>(w[1], true)); break;
 		case "text":
 			typeof(MenuScript).GetMethods().First(m => m.GetCustomAttribute<ContextMenu>()?.menuItem == "text")
-				.Invoke(menu, new object[] { seconds() });
+				.Invoke(menu, new object[] { number() });
 			break;
 		case "left":
 		case "right":
+			float held = number();
 			Input.SetAxis("Horizontal", w[0] == "left" ? -1f : 1f);
-			frames(seconds());
+			frames(held);
 			Input.SetAxis("Horizontal", 0f);
 			return status();
 		case "swipe":
@@ -76,14 +83,14 @@ public class Host {
 			touch(TouchPhase.Ended, 0.5f, 0.6f);
 			break;
 		case "hold":
-			float x = w[1] == "left" ? 0.2f : 0.8f;
+			float x = w[1] == "left" ? 0.2f : 0.8f, touched = number();
 			touch(TouchPhase.Began, x, 0.5f);
-			for (int i = 0; i < frameCount(seconds()); i++) {
+			for (int i = 0; i < frameCount(touched); i++) {
 				touch(TouchPhase.Stationary, x, 0.5f);
 			}
 			touch(TouchPhase.Ended, x, 0.5f);
 			return status();
-		case "wait": frames(seconds()); return status();
+		case "wait": frames(number()); return status();
 		default: return "unknown command: " + line;
 		}
 		frames(0.8f);
@@ -193,13 +200,13 @@ public class Host {
 		ColliderTrigger goal = mouth.gameObject.AddComponent<ColliderTrigger>();
 		goal.manager = m;
 		goal.audioGoal = mouth.gameObject.AddComponent<AudioSource>();
-		box("Body", vase, new Vector3(0f, 1.5f, 0f), new Vector3(4f, 3f, 4f)).gameObject.AddComponent<VaseTrigger>();
-		PlaneTrigger ground = box("Plane", null, Vector3.zero, new Vector3(1000f, 1f, 1000f)).gameObject.AddComponent<PlaneTrigger>();
+		Collider body = box("Body", vase, new Vector3(0f, 1.5f, 0f), new Vector3(4f, 3f, 4f));
+		body.gameObject.AddComponent<VaseTrigger>();
+		Collider plane = box("Plane", null, Vector3.zero, new Vector3(1000f, 1f, 1000f));
+		PlaneTrigger ground = plane.gameObject.AddComponent<PlaneTrigger>();
 		ground.cam = cam;
 		ground.manager = m;
-		foreach (Collider trigger in new[] { mouth, ground.GetComponent<Collider>(), vase.transform.GetChild(1).GetComponent<Collider>() }) {
-			trigger.isTrigger = true;
-		}
+		mouth.isTrigger = body.isTrigger = plane.isTrigger = true;
 	}
 
 	static GameObject node(string name, GameObject parent, Vector3 localPosition) {

@@ -34,13 +34,9 @@ namespace UnityEngine
 			return (T)clones[original];
 		}
 
-		public static void Destroy(Object obj) {
-			if (obj is GameObject g) {
-				g.Remove();
-			}
-			else {
-				((Component)obj).gameObject.components.Remove((Component)obj);
-			}
+		// Removes the object and its children from the scene.
+		public static void Destroy(GameObject obj) {
+			obj.Remove();
 		}
 
 		// Components of type T on active objects.
