@@ -30,7 +30,7 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = 0.02f * Time.timeScale;
 			Time.now += Time.deltaTime;
-			foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>().Where(b => !b.started)) {
+			foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.enabled && !b.started)) {
 				b.started = true;
 				Send(b, "Start");
 			}
