@@ -34,6 +34,13 @@ public class GameTests {
 		return arrow;
 	}
 
+	// Turns the resting arrow 15 degrees right, past where any wind could bring it to the vase, then throws it.
+	static Player throwWide(Host h) {
+		h.run("right 3");
+		h.run("throw");
+		return h.cam.targetPlayer;
+	}
+
 	static int arrows() => UnityEngine.Object.FindObjectsOfType<Player>().Length;
 
 	static bool shown(Component c) => c.gameObject.activeInHierarchy;
@@ -146,8 +153,7 @@ public class GameTests {
 	[Fact]
 	public void Job11_AMissedThrowResetsTheCombo() {
 		Host h = game();
-		h.run("right 3");
-		h.run("throw");
+		throwWide(h);
 		Assert.Null(h.manager.imageCombo.sprite);
 		h.run("wait 2.4");
 		Assert.Equal("0", h.manager.imageCombo.sprite.name);
@@ -167,9 +173,7 @@ public class GameTests {
 	[Fact]
 	public void Job13_LandingStopsTheArrowThenANewOneComes() {
 		Host h = game();
-		h.run("right 3");
-		h.run("throw");
-		Player arrow = h.cam.targetPlayer;
+		Player arrow = throwWide(h);
 		h.run("wait 1.6");
 		Assert.False(arrow.transform.GetChild(2).GetChild(1).gameObject.activeSelf);
 		Assert.Contains("particles stop: Particles", log.ToString());
