@@ -239,7 +239,10 @@ namespace TallaRex
 			string adUnitId = "unexpected_platform";
 			#endif
 			
-			// Create an interstitial.
+			// Destroy the last interstitial, then create an interstitial.
+			if (interstitial != null) {
+				interstitial.Destroy();
+			}
 			interstitial = new InterstitialAd(adUnitId);
 			
 			// Create an empty ad request.
@@ -402,7 +405,7 @@ namespace TallaRex
 			}
 
 			if (gameState ==	GameState.kGameIntro) {
-				if (Input.GetKey("r")) {
+				if (Input.GetKeyDown("r")) {
 					StartCoroutine(setStateToStart());
 				}
 			}
