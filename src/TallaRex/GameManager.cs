@@ -303,7 +303,7 @@ namespace TallaRex
 
 		// function setState to GamePlay
 		IEnumerator setStateToStart() {
-			buttonPlay.transform.GetChild(2).GetComponent<Text>().GetComponent<Text>().color = _colorPressed;
+			buttonPlay.transform.GetChild(2).GetComponent<Text>().color = _colorPressed;
 			yield return new WaitForSeconds(0.2f);
 			cam.setCameraToStart();
 			introArrow.gameObject.SetActiveRecursively(false);
@@ -379,7 +379,7 @@ namespace TallaRex
 				RequestInterstitial();
 			}
 
-			Player tempArrow = Instantiate(fistArrow, new Vector3(0, 35f, -10f), new Quaternion()) as Player;
+			Player tempArrow = Instantiate(fistArrow, new Vector3(0, 35f, -10f), new Quaternion());
 			if (tempArrow == null) {
 				print ("Lai");	
 				reThrow();
