@@ -346,7 +346,7 @@ namespace TallaRex
 			Time.timeScale = _timeScale;
 			print (_timeScale);
 			Text bPText = buttonPlay.transform.GetChild(2).GetComponent<Text>();
-			bPText.color = new Color (0.18f, 0.8f, 0.44f);
+			bPText.color = _colorPressed;
 			yield return new WaitForSeconds(0.1f);
 			textWindLeft.gameObject.SetActiveRecursively(true);
 			textWindRight.gameObject.SetActiveRecursively(true);
