@@ -436,10 +436,10 @@ namespace TallaRex
 				if (fingerCount > 0) {
 					_isStationary = false;
 					_isSwipe = false;
-					foreach (Touch i in Input.touches) {
-						switch (i.phase) {
+					foreach (Touch touch in Input.touches) {
+						switch (touch.phase) {
 						case TouchPhase.Began: 
-							_posYBegan = i.position.y;
+							_posYBegan = touch.position.y;
 							_startTimeSwipe = Time.time;
 							break;
 						case TouchPhase.Moved:
@@ -447,9 +447,9 @@ namespace TallaRex
 								break;
 							}
 							_isSwipe = true;
-							float _swipeDuration = Time.time - _startTimeSwipe;
-							float _swipeDistanceY = i.position.y - _posYBegan;
-							if (_swipeDuration < _maxTimeSwipe && _swipeDistanceY > _minDistanceSwipe) {
+							float swipeDuration = Time.time - _startTimeSwipe;
+							float swipeDistanceY = touch.position.y - _posYBegan;
+							if (swipeDuration < _maxTimeSwipe && swipeDistanceY > _minDistanceSwipe) {
 								cam.targetPlayer.setEnable();
 							}
 							break;
@@ -458,13 +458,13 @@ namespace TallaRex
 								break;
 							}
 							_isStationary = true;
-							if (i.position.x < (Screen.width * 0.45f)) {
+							if (touch.position.x < (Screen.width * 0.45f)) {
 								_rotateValue += 0.005f;
 								cam.targetPlayer.setRotation(-_rotateValue);
 							}
-							else if (i.position.x > (Screen.width * 0.55f)) {
-								if (i.position.x > buttonThrow.transform.position.x - 5 &&
-								    i.position.y < buttonThrow.transform.position.y + 5) {
+							else if (touch.position.x > (Screen.width * 0.55f)) {
+								if (touch.position.x > buttonThrow.transform.position.x - 5 &&
+								    touch.position.y < buttonThrow.transform.position.y + 5) {
 									break;
 								}
 								_rotateValue += 0.005f;
